@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class BrittleThing : MonoBehaviour
+{
+
+	public BrittleThing.ThingType type;
+
+	public enum ThingType
+	{
+		Bottle,
+		Cup,
+		Plate,
+	}
+	
+	[SerializeField]
+	private float _breakingSpeed = 10;
+	[SerializeField]
+	private BreakingThings _controller;
+
+	private bool _destroyed;
+	private bool _dropping;
+
+
+
+	private void OnCollisionEnter(Collision other)
+	{
+		// Equals relativeVelocity.magnitude.
+		float speed = Mathf.Sqrt(other.relativeVelocity.x * other.relativeVelocity.x + other.relativeVelocity.y * other.relativeVelocity.y + other.relativeVelocity.z * other.relativeVelocity.z);
+		if(!_destroyed & speed > _breakingSpeed)
+		{
+			Destroy();
+		}
+	}
+
+	private void Destroy()
+	{
+		// Set first so later hits never report the same thing twice.
+		_destroyed = true;
+		GetComponent<TriangleExplosion>().Destroying();
+		_controller.ThingIsBroken(transform.position, type);
+
+	}
+
+}

@@ -1,0 +1,14 @@
+namespace calvolor.services
+{
+
+    /// <summary>
+    /// Progress state of a level as shown to the player.
+    /// </summary>
+    public enum LevelStatus
+    {
+        Opened,
+        Closed,
+        Complited,
+        Developing
+    }
+}
