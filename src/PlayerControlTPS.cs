@@ -136,4 +136,9 @@ public class PlayerControlTPS : MonoBehaviour{
         get { return _end; }
         set { this._end = value; }
     }
+    public float Speed
+    {
+        get { return _speed; }
+        set { this._speed = value; }
+    }
 }
