@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using calvolor.services;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -32,6 +33,10 @@ public abstract class GameTest
 
     protected static string Active => SceneManager.GetActiveScene().name;
     protected static AudioSource Music => AudioService.GetInstance().GetComponent<AudioSource>();
+
+    /// <summary>A field the editor would show, read as a player would see it on screen.</summary>
+    protected static T Field<T>(object target, string name) =>
+        (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
 
     protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 
@@ -91,6 +96,10 @@ public abstract class GameTest
         return go.AddComponent<BoxCollider>();
     }
 
+    /// <summary>Points in a row along x, the given spacing apart, at the given z.</summary>
+    protected static Transform[] Points(int count, float spacing = 4, float z = 0) => Enumerable.Range(0, count)
+        .Select(i => { Transform t = new GameObject("Point " + i).transform; t.position = new Vector3(i * spacing, 0, z); return t; }).ToArray();
+
     protected static Collider RatCollider => Find<Rat>().GetComponent<Collider>();
 
     /// <summary>Tells the pairs that they keep touching, one frame after another.</summary>
@@ -107,6 +116,16 @@ public abstract class GameTest
         "_panelPause", Panel("Pause panel"), "_panelLose", Panel("Lose panel"), "_panelWin", Panel("Win panel"),
         "text_win", Text("Win text"), "text_lose", Text("Lose text"),
         "_panel_quest", Panel("Quest panel"), "_panel_pause_quest", Panel("Pause quest panel"));
+
+    /// <summary>The Stats screen: the upgrade panel shown, the skins hidden, four bars a stat.</summary>
+    protected static StatsControl Stats() => Host.Set(new GameObject("StatsControl").AddComponent<StatsControl>(),
+        "panel_stats", new GameObject("Stats panel"), "panel_skins", Panel("Skins panel"), "objs", Panel("Skins"),
+        "text_stamina", Text("Stamina"), "text_accel_mult", Text("Accel"), "text_jump", Text("Jump"), "text_points", Text("Points"),
+        "up_stamina_btn", Button("Up stamina"), "up_accel_mult_btn", Button("Up accel"), "up_jump_btn", Button("Up jump"),
+        "stamina_bars", Bars(), "accel_mult_bars", Bars(), "jump_bars", Bars(), "filled_color", Color.green);
+
+    private static Button Button(string name) => new GameObject(name).AddComponent<Button>();
+    private static Image[] Bars() => Enumerable.Range(0, 4).Select(i => new GameObject("Bar " + i).AddComponent<Image>()).ToArray();
 
     /// <summary>The rat as a level has it: body, control, sprint with its bar and button, and the
     /// orbit camera as its child.</summary>
