@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using calvolor.services;
 using UnityEngine;
+using UnityEngine.AI;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -116,6 +117,48 @@ public abstract class GameTest
         "_panelPause", Panel("Pause panel"), "_panelLose", Panel("Lose panel"), "_panelWin", Panel("Win panel"),
         "text_win", Text("Win text"), "text_lose", Text("Lose text"),
         "_panel_quest", Panel("Quest panel"), "_panel_pause_quest", Panel("Pause quest panel"));
+
+    /// <summary>A guard with its view trigger, patrolling two points 4 apart from where it stands.</summary>
+    protected static Collider Guard(string name, Vector3 at)
+    {
+        Collider view = Collider(name, at);
+        view.gameObject.AddComponent<NavMeshAgent>();
+        view.gameObject.AddComponent<Animator>();
+        view.gameObject.AddComponent<RatDetection>();
+        var camera = new GameObject(name + " camera");
+        camera.transform.SetParent(view.transform, false);
+        camera.AddComponent<NPCCamera>();
+        Host.Set(view.gameObject.AddComponent<NPCAI>(), "targets", new[] { 0, 4 }.Select(x =>
+        {
+            Transform t = new GameObject(name + " point").transform;
+            t.position = at + new Vector3(x, 0, 0);
+            return t;
+        }).ToArray(), "speed", 2f);
+        return view;
+    }
+
+    /// <summary>The breaking level's controller, with its targets for bottles, cups and plates.</summary>
+    protected static BreakingThings Breaking(int bottles, int cups, int plates) =>
+        Host.Set(new GameObject("BreakingThings").AddComponent<BreakingThings>(), "_textStatus", Text("Status"),
+            "_textTask", Text("Task"), "_textsStatus", Statuses(3), "_checksStatus", Checks(3), "_task1", "Break",
+            "num_tobreak_items1", bottles, "num_tobreak_items2", cups, "num_tobreak_items3", plates);
+
+    /// <summary>A brittle thing with a mesh of two triangles.</summary>
+    protected static Collider Brittle(BrittleThing.ThingType type, Vector3 at, BreakingThings controller)
+    {
+        Collider thing = Collider(type.ToString(), at);
+        thing.gameObject.AddComponent<MeshFilter>().mesh = new Mesh
+        {
+            vertices = new[] { Vector3.zero, Vector3.up, Vector3.right, Vector3.forward },
+            normals = new[] { Vector3.up, Vector3.up, Vector3.up, Vector3.up },
+            uv = new Vector2[4],
+            triangles = new[] { 0, 1, 2, 0, 2, 3 }
+        };
+        thing.gameObject.AddComponent<MeshRenderer>().material = new Material();
+        thing.gameObject.AddComponent<TriangleExplosion>();
+        Host.Set(thing.gameObject.AddComponent<BrittleThing>(), "type", type, "_controller", controller);
+        return thing;
+    }
 
     /// <summary>The Stats screen: the upgrade panel shown, the skins hidden, four bars a stat.</summary>
     protected static StatsControl Stats() => Host.Set(new GameObject("StatsControl").AddComponent<StatsControl>(),
