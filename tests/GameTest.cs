@@ -170,8 +170,8 @@ public abstract class GameTest
     private static Button Button(string name) => new GameObject(name).AddComponent<Button>();
     private static Image[] Bars() => Enumerable.Range(0, 4).Select(i => new GameObject("Bar " + i).AddComponent<Image>()).ToArray();
 
-    /// <summary>The rat as a level has it: body, control, sprint with its bar and button, and the
-    /// orbit camera as its child.</summary>
+    /// <summary>The rat as a level has it: body, control, sprint with its bar (empty at the start)
+    /// and button, and the orbit camera as its child.</summary>
     protected static Rat Rat()
     {
         var rat = new GameObject("Rat");
@@ -182,8 +182,8 @@ public abstract class GameTest
         Host.Set(rat.AddComponent<PlayerControlTPS>(), "_rotate", model.transform);
         var accel = rat.AddComponent<Accelerator>();
         accel.accel_line = new GameObject("Sprint bar").AddComponent<Image>();
+        accel.accel_line.transform.localScale = new Vector3(0, 1, 1);
         accel.accel_button = new GameObject("Sprint button").AddComponent<Button>();
-        accel.can_accel = true;
         var camera = new GameObject("Camera") { tag = "MainCamera" };
         camera.transform.SetParent(rat.transform);
         camera.AddComponent<Camera>();

@@ -42,8 +42,11 @@ public class RatTests : GameTest
         Level();
         Accelerator accel = Find<Rat>().accel;
         Rigidbody body = accel.GetComponent<Rigidbody>();
+        Host.Run(1.9f);
+        Assert.False(accel.can_accel);
         Host.SetAxis("Vertical", 1);
-        Host.Run(0.5f);
+        Host.Run(6.5f);
+        Assert.Equal(1f, accel.accel_line.transform.localScale.x);
         Assert.Equal(1.5f, body.velocity.z, 3);
 
         accel.StartAccelerate();
@@ -65,6 +68,8 @@ public class RatTests : GameTest
         Find<StatsControl>().UpdateStamina();
         Level();
         accel = Find<Rat>().accel;
+        Host.Run(9.2f);
+        Assert.Equal(1f, accel.accel_line.transform.localScale.x);
         accel.StartAccelerate();
         Host.Run(3.2f);
         Assert.True(accel.is_acceled);
