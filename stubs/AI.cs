@@ -6,11 +6,10 @@ namespace UnityEngine.AI
 
     public class NavMeshAgent : Behaviour
     {
-        private bool _hasPath;
+        private bool _hasPath, _stopped;
 
         public float speed { get; set; } = 3.5f;
         public float stoppingDistance { get; set; }
-        public bool isStopped { get; set; }
         public Vector3 destination { get; private set; }
         public NavMeshPathStatus pathStatus => NavMeshPathStatus.PathComplete;
 
@@ -30,13 +29,13 @@ namespace UnityEngine.AI
             return true;
         }
 
-        public void Stop() => isStopped = true;
-        public void Resume() => isStopped = false;
+        public void Stop() => _stopped = true;
+        public void Resume() => _stopped = false;
 
         /// <summary>Stops at the stopping distance, or exactly on the destination when that is 0.</summary>
         internal override void Tick(float deltaTime)
         {
-            if (!enabled || isStopped || !_hasPath) return;
+            if (!enabled || _stopped || !_hasPath) return;
             float left = remainingDistance - stoppingDistance;
             if (left <= 0) return;
             Vector3 position = transform.position;

@@ -41,7 +41,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) => _prefs[key] = value;
         public static int GetInt(string key, int defaultValue = 0) => _prefs.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
         public static float GetFloat(string key, float defaultValue = 0) => _prefs.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
-        public static bool HasKey(string key) => _prefs.ContainsKey(key);
         public static void DeleteAll() => _prefs.Clear();
     }
 
@@ -135,7 +134,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
     }
 
     public class BoxCollider : Collider { }
@@ -150,7 +148,6 @@ namespace UnityEngine
 
         public Collider collider { get; }
         public Vector3 relativeVelocity { get; }
-        public GameObject gameObject => collider.gameObject;
     }
 
     public struct Ray
@@ -160,10 +157,7 @@ namespace UnityEngine
         public Vector3 direction { get; }
     }
 
-    public struct RaycastHit
-    {
-        public Vector3 point { get; set; }
-    }
+    public struct RaycastHit { }
 
     public static class Physics
     {

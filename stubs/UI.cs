@@ -29,9 +29,7 @@ namespace UnityEngine.UI
     {
         private float _value;
 
-        public float minValue { get; set; }
-        public float maxValue { get; set; } = 1;
-        public float value { get { return _value; } set { _value = Mathf.Clamp(value, minValue, maxValue); } }
+        public float value { get { return _value; } set { _value = Mathf.Clamp01(value); } }
     }
 }
 
