@@ -56,8 +56,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 
-        public static T[] FindObjectsOfType<T>() where T : Object =>
-            Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
+        public static T[] FindObjectsOfType<T>() where T : Object => Host.Live<T>().ToArray();
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
