@@ -97,8 +97,7 @@ public class Controller_In_Game : MonoBehaviour
     // while paused
     public void OnButtonMenu()
     {
-        // Time scale is not reset here, so if it was 0 from pausing it stays 0 in the loaded scene
-        // unless something there restores it.
+        Time.timeScale = 1;
         SceneManager.LoadScene("Menu");
     }
 

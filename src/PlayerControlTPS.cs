@@ -141,4 +141,9 @@ public class PlayerControlTPS : MonoBehaviour{
         get { return _speed; }
         set { this._speed = value; }
     }
+    public float JumpForce
+    {
+        get { return _jumpForce; }
+        set { this._jumpForce = value; }
+    }
 }

@@ -34,6 +34,7 @@ public class Rat : MonoBehaviour
         _ratSave = GetComponent<RatSave>();
         _control = GetComponent<PlayerControlTPS>();
         _init_speed = _control.Speed;
+        _control.JumpForce = stats.jump_speed;
     }
 
     private void Update()

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The rat's upgradable stats: the starting values, and the values bought in the Stats screen
-/// (StatsControl saves them under "Stamina" and "Accel_Mult").
+/// (StatsControl saves them under "Stamina", "Accel_Mult" and "Jump").
 /// </summary>
 [System.Serializable]
 public class RatStats
@@ -19,4 +19,8 @@ public class RatStats
     /// How many times its normal speed the rat runs while sprinting.
     /// </summary>
     public float accel_speed_mult = PlayerPrefs.GetFloat("Accel_Mult", init_accel_speed_mult);
+    /// <summary>
+    /// The rat's upward speed when it jumps.
+    /// </summary>
+    public float jump_speed = PlayerPrefs.GetFloat("Jump", init_jump_speed);
 }

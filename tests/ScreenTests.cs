@@ -115,6 +115,9 @@ public class ScreenTests : GameTest
         Assert.False(Field<Button>(stats, "up_stamina_btn").interactable);
         stats.UpdateAccelMult();
         Assert.Equal("4 2 18 1", Texts());
+        Level();
+        Find<PlayerControlTPS>().Jump();
+        Assert.Equal(18f, Find<Rigidbody>().velocity.y);
 
         Load("Stats", () => Stats());
         stats = Find<StatsControl>();
@@ -187,8 +190,9 @@ public class ScreenTests : GameTest
         Slider("Music").value = 0.2f;
         game.OnButtonSettingsBack();
         Assert.Equal((0.2f, true), (PlayerPrefs.GetFloat("Music_Value"), view.Panels[1].activeSelf));
+        game.OnButtonPause();
         game.OnButtonMenu();
         Host.Frame();
-        Assert.Equal("Menu", Active);
+        Assert.Equal(("Menu", 1f), (Active, Time.timeScale));
     }
 }
