@@ -1,3 +1,5 @@
+// The start's builders of the scenes (Level, Stats, Text, Panel...) serve the tests too.
+global using static Scenes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,8 +14,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The engine stand-in is one per process: each test starts it afresh with the build's scenes
-/// (the start's, then "Level 1" to "Level 24" from build index 5) and records the log.
+/// The engine stand-in is one per process: each test starts it afresh with the start's scenes
+/// and records the log.
 /// </summary>
 public abstract class GameTest
 {
@@ -28,7 +30,7 @@ public abstract class GameTest
     {
         Host.Reset();
         Log.Clear();
-        Host.SetScenes(Scenes.List.Concat(Enumerable.Range(1, 24).Select(i => "Level " + i)).ToArray());
+        Host.SetScenes(Scenes.List);
         Host.BuildScene = Scenes.Build;
     }
 
@@ -50,14 +52,15 @@ public abstract class GameTest
         return Find<Controller_Menu>();
     }
 
-    /// <summary>Loads the scene, built by the action, with the services Loading would have kept;
-    /// the scene is built the same way each time it loads again. Runs its first frame.</summary>
-    protected static void Load(string scene, Action build)
+    /// <summary>Loads the scene, built by the action or else as the start builds it, with the
+    /// services Loading would have kept; the scene is built the same way each time it loads again.
+    /// Runs its first frame.</summary>
+    protected static void Load(string scene, Action build = null)
     {
         Host.BuildScene = name =>
         {
             if (!ServiceManager.GetInstance()) Scenes.Services();
-            if (name == scene) build();
+            if (name == scene && build != null) build();
             else Scenes.Build(name);
         };
         SceneManager.LoadScene(scene);
@@ -65,24 +68,14 @@ public abstract class GameTest
         Host.Frame();
     }
 
-    /// <summary>A level: the level UI, the rat at the origin, and what the action adds.</summary>
+    /// <summary>A level as the start builds it, and what the action adds.</summary>
     protected static void Level(Action build = null) => Load("Level 1", () =>
     {
-        LevelUI();
-        Rat();
+        Scenes.Level();
         build?.Invoke();
     });
 
-    protected static GameObject Panel(string name)
-    {
-        var panel = new GameObject(name);
-        panel.SetActive(false);
-        return panel;
-    }
-
     protected static Slider Slider(string name) => UnityEngine.Object.FindObjectsOfType<Slider>().First(s => s.name == name);
-
-    protected static Text Text(string name) => new GameObject(name).AddComponent<Text>();
 
     /// <summary>Status texts that pop with an ElementScaler, and their hidden check marks.</summary>
     protected static Text[] Statuses(int count) => Enumerable.Range(0, count)
@@ -112,11 +105,6 @@ public abstract class GameTest
             Host.Frame();
         }
     }
-
-    protected static LevelUI LevelUI() => Host.Set(new GameObject("LevelUI").AddComponent<LevelUI>(),
-        "_panelPause", Panel("Pause panel"), "_panelLose", Panel("Lose panel"), "_panelWin", Panel("Win panel"),
-        "text_win", Text("Win text"), "text_lose", Text("Lose text"),
-        "_panel_quest", Panel("Quest panel"), "_panel_pause_quest", Panel("Pause quest panel"));
 
     /// <summary>A guard with its view trigger, patrolling two points 4 apart from where it stands.</summary>
     protected static Collider Guard(string name, Vector3 at)
@@ -158,37 +146,5 @@ public abstract class GameTest
         thing.gameObject.AddComponent<TriangleExplosion>();
         Host.Set(thing.gameObject.AddComponent<BrittleThing>(), "type", type, "_controller", controller);
         return thing;
-    }
-
-    /// <summary>The Stats screen: the upgrade panel shown, the skins hidden, four bars a stat.</summary>
-    protected static StatsControl Stats() => Host.Set(new GameObject("StatsControl").AddComponent<StatsControl>(),
-        "panel_stats", new GameObject("Stats panel"), "panel_skins", Panel("Skins panel"), "objs", Panel("Skins"),
-        "text_stamina", Text("Stamina"), "text_accel_mult", Text("Accel"), "text_jump", Text("Jump"), "text_points", Text("Points"),
-        "up_stamina_btn", Button("Up stamina"), "up_accel_mult_btn", Button("Up accel"), "up_jump_btn", Button("Up jump"),
-        "stamina_bars", Bars(), "accel_mult_bars", Bars(), "jump_bars", Bars(), "filled_color", Color.green);
-
-    private static Button Button(string name) => new GameObject(name).AddComponent<Button>();
-    private static Image[] Bars() => Enumerable.Range(0, 4).Select(i => new GameObject("Bar " + i).AddComponent<Image>()).ToArray();
-
-    /// <summary>The rat as a level has it: body, control, sprint with its bar (empty at the start)
-    /// and button, and the orbit camera as its child.</summary>
-    protected static Rat Rat()
-    {
-        var rat = new GameObject("Rat");
-        rat.AddComponent<BoxCollider>();
-        rat.AddComponent<Animator>();
-        var model = new GameObject("Rat model");
-        model.transform.SetParent(rat.transform);
-        Host.Set(rat.AddComponent<PlayerControlTPS>(), "_rotate", model.transform);
-        var accel = rat.AddComponent<Accelerator>();
-        accel.accel_line = new GameObject("Sprint bar").AddComponent<Image>();
-        accel.accel_line.transform.localScale = new Vector3(0, 1, 1);
-        accel.accel_button = new GameObject("Sprint button").AddComponent<Button>();
-        var camera = new GameObject("Camera") { tag = "MainCamera" };
-        camera.transform.SetParent(rat.transform);
-        camera.AddComponent<Camera>();
-        Host.Set(camera.AddComponent<OrbitCamera>(), "speed", 10f,
-            "_accel_offset", new Vector3(0, 2, -6), "_eat_offset", new Vector3(0, 1, 2));
-        return rat.GetComponent<Rat>();
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Diagnostics;
 using System.Linq;
 using calvolor.services;
 using UnityEngine;
@@ -24,6 +26,28 @@ public class MenuTests : GameTest
         Assert.NotNull(manager.GetService<ConfigurationService>());
         Assert.Equal("Special track 3", Music.clip.name);
         Assert.True(Music.isPlaying && Music.loop);
+    }
+
+    /// <summary>The README's walk, typed into the start; one screen is printed a line.</summary>
+    [Fact]
+    public void The_start_reaches_every_screen_its_menus_open()
+    {
+        var start = Process.Start(new ProcessStartInfo("dotnet", "Example.dll")
+            { WorkingDirectory = AppContext.BaseDirectory, RedirectStandardInput = true, RedirectStandardOutput = true });
+        start.StandardInput.Write("OnButtonPlay\nOnButtonLevelStart 7\nOnButtonLevelStart 5\nOnButtonPause\nOnButtonContinue\n" +
+            "SetVictory\nOnButtonNextLevel\nSetVictory\nOnButtonToMenu\nOnButtonCustomization\nUpdateStamina\nBack\n" +
+            "OnButtonPlay\nOnButtonLevelStart 7\nSetLose caught by the cook\nOnButtonFinalScene\nOnButtonMenu\n");
+        start.StandardInput.Close();
+        string[] screens = start.StandardOutput.ReadToEnd().Split("scene: ").Skip(1).ToArray();
+        start.WaitForExit();
+        Assert.Equal(new[] { "Menu", "ChoseLevel", "ChoseLevel", "Level 1", "Level 1", "Level 1", "Level 1", "Level 2", "Level 2",
+            "Menu", "Stats", "Stats", "Menu", "ChoseLevel", "Level 3", "Level 3", "FinalScene", "Menu" }, screens.Select(s => s.Split('\n')[0]));
+        Assert.Contains("panels: Pause, Quest panel", screens[4]);
+        Assert.Contains("panels: Game, Quest panel", screens[5]);
+        Assert.Contains("panels: Game, Win panel", screens[8]);
+        Assert.Contains("texts: Stamina '3', Accel '1.5', Jump '10', Points '2'", screens[10]);
+        Assert.Contains("texts: Stamina '3.5', Accel '1.5', Jump '10', Points '0'", screens[11]);
+        Assert.Contains("Lose text 'Level failed: caught by the cook'", screens[15]);
     }
 
     [Fact]

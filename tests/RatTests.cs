@@ -64,7 +64,7 @@ public class RatTests : GameTest
         Assert.True(accel.accel_line.transform.localScale.x > 0.1f);
 
         PlayerPrefs.SetInt("Points", 2);
-        Load("Stats", () => Stats());
+        Load("Stats");
         Find<StatsControl>().UpdateStamina();
         Level();
         accel = Find<Rat>().accel;

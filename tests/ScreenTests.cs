@@ -5,26 +5,6 @@ using Xunit;
 
 public class ScreenTests : GameTest
 {
-    private static readonly string[] Sprites = { "_backgroundTavern", "_backgroundBarracks", "_backgroundCastle",
-        "_bg_img_tavern1", "_bg_img_barracks1", "_bg_img_castle1", "_completedImage", "_closedImage", "_openImage" };
-
-    /// <summary>Panels 0 main, 1 tavern, 2 barracks, 3 castle, 4 loading; an icon a level.</summary>
-    private static void ChoseLevel()
-    {
-        new GameObject("Model") { tag = "Model" }.AddComponent<Model>();
-        Scenes.ModelView(Scenes.Objects("Main", "Tavern", "Barracks", "Castle", "Loading"),
-            Enumerable.Range(1, 24).Select(i => new GameObject("Level " + i + " icon")).ToList());
-        foreach (string district in new[] { "Tavern", "Barracks", "Castle" })
-            new GameObject(district + " button") { tag = district + "Button" };
-        new GameObject("Background") { tag = "Background" }.AddComponent<Image>();
-        var controller = Host.Set(new GameObject("Controller_ChoseLevel").AddComponent<Controller_ChoseLevel>(),
-            "_modelTag", "Model", "_viewTag", "View", "_areaButton", Scenes.Objects("Tavern area", "Barracks area", "Castle area"),
-            "_backText", Text("Back"), "_nextText", Text("Next"),
-            "_backImg", new GameObject("Back image").AddComponent<Image>(), "_nextImg", new GameObject("Next image").AddComponent<Image>());
-        foreach (string sprite in Sprites)
-            Host.Set(controller, sprite, new Sprite { name = sprite });
-    }
-
     private static void Swipe(float fromX, float fromY, float toX, float toY)
     {
         Host.SetMouse(new Vector3(fromX, fromY, 0), true);
@@ -40,7 +20,7 @@ public class ScreenTests : GameTest
     public void Level_select_shows_progress_starts_open_levels_and_swipes_between_districts()
     {
         PlayerPrefs.SetInt("LevelProgress", 2);
-        Load("ChoseLevel", ChoseLevel);
+        Load("ChoseLevel");
         View view = Find<View>();
         Image background = GameObject.FindWithTag("Background").GetComponent<Image>();
         Assert.Equal(new[] { "_completedImage", "_completedImage", "_openImage", "_closedImage", "_closedImage" },
@@ -98,7 +78,7 @@ public class ScreenTests : GameTest
     public void Stats_upgrades_cost_two_points_stop_at_four_levels_and_are_saved()
     {
         PlayerPrefs.SetInt("Points", 15);
-        Load("Stats", () => Stats());
+        Load("Stats");
         StatsControl stats = Find<StatsControl>();
         string Texts() => string.Join(" ", new[] { "text_stamina", "text_accel_mult", "text_jump", "text_points" }.Select(f => Field<Text>(Find<StatsControl>(), f).text));
         bool[] Filled(string bars) => Field<Image[]>(Find<StatsControl>(), bars).Select(b => b.color.g == 1 && b.color.r == 0).ToArray();
@@ -119,7 +99,7 @@ public class ScreenTests : GameTest
         Find<PlayerControlTPS>().Jump();
         Assert.Equal(18f, Find<Rigidbody>().velocity.y);
 
-        Load("Stats", () => Stats());
+        Load("Stats");
         stats = Find<StatsControl>();
         Assert.Equal("4 2 18 1", Texts());
         Assert.Equal(new[] { true, true, true, true }, Filled("jump_bars"));
@@ -158,14 +138,7 @@ public class ScreenTests : GameTest
     public void In_game_pause_stops_time_and_its_settings_set_and_mute_the_sound()
     {
         PlayerPrefs.SetFloat("Music_Value", 0.7f);
-        Level(() =>
-        {
-            new GameObject("Model") { tag = "Model" }.AddComponent<Model>();
-            Scenes.ModelView(Scenes.Objects("Game", "Pause", "Settings"), Scenes.Objects("Music icon", "Sound icon"));
-            Host.Set(new GameObject("Controller_In_Game").AddComponent<Controller_In_Game>(), "_modelTag", "Model", "_viewTag", "View",
-                "_musicSlider", Scenes.Slider("Music"), "_soundSlider", Scenes.Slider("Sound"),
-                "_OffAudio", new Sprite { name = "OffAudio" }, "_OnAudio", new Sprite { name = "OnAudio" });
-        });
+        Level();
         var game = Find<Controller_In_Game>();
         View view = Find<View>();
         string Icons() => string.Join(" ", view.Images.Select(i => i.GetComponent<Image>().sprite.name));
