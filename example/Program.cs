@@ -54,9 +54,10 @@ static void Print()
 {
     Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
     View view = UnityEngine.Object.FindObjectOfType<View>();
+    List<MonoBehaviour> screens = Screens().ToList();
     var panels = (view != null ? view.Panels : new List<GameObject>())
-        .Concat(Screens().SelectMany(s => Fields<GameObject>(s, "panel")));
+        .Concat(screens.SelectMany(s => Fields<GameObject>(s, "panel")));
     Console.WriteLine("panels: " + string.Join(", ", panels.Where(p => p.activeSelf).Select(p => p.name)));
-    Console.WriteLine("sliders: " + string.Join(", ", Screens().SelectMany(s => Fields<Slider>(s)).Select(s => s.name + " " + s.value.ToString("0.00"))));
-    Console.WriteLine("texts: " + string.Join(", ", Screens().SelectMany(s => Fields<Text>(s)).Select(t => t.name + " '" + t.text + "'")));
+    Console.WriteLine("sliders: " + string.Join(", ", screens.SelectMany(s => Fields<Slider>(s)).Select(s => s.name + " " + s.value.ToString("0.00"))));
+    Console.WriteLine("texts: " + string.Join(", ", screens.SelectMany(s => Fields<Text>(s)).Select(t => t.name + " '" + t.text + "'")));
 }

@@ -60,14 +60,12 @@ public class LevelTests : GameTest
         ServiceManager services = ServiceManager.GetInstance();
         foreach (System.Action<LevelUI> button in new System.Action<LevelUI>[] { ui => ui.OnButtonToMenu(), ui => ui.OnButtonFinalScene() })
         {
-            SceneManager.LoadScene("Level 1");
-            Host.Frame();
-            Host.Frame();
+            Load("Level 1");
             button(Find<LevelUI>());
             Host.Frame();
         }
         Assert.Equal("FinalScene", Active);
-        new GameObject("FinalScene").AddComponent<FinalScene>().OnButtonMenu();
+        Find<FinalScene>().OnButtonMenu();
         Host.Frame();
         Assert.Equal("Loading", Active);
         Host.Run(2.1f);

@@ -97,9 +97,7 @@ public class MenuTests : GameTest
         menu.OnButtonCustomization();
         Host.Frame();
         Assert.Equal("Stats", Active);
-        SceneManager.LoadScene("Menu");
-        Host.Frame();
-        Host.Frame();
+        Load("Menu");
         Find<Controller_Menu>().OnButtonPlay();
         Assert.Contains(Log, m => m.StartsWith("Adsetus"));
         Host.Frame();

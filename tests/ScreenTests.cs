@@ -57,21 +57,14 @@ public class ScreenTests : GameTest
         Host.Frame();
         Assert.Equal("Level 3", Active);
 
-        Reload("ChoseLevel");
+        Load("ChoseLevel");
         Find<Controller_ChoseLevel>().OnButtonStats();
         Host.Frame();
         Assert.Equal("Stats", Active);
-        Reload("ChoseLevel");
+        Load("ChoseLevel");
         Find<Controller_ChoseLevel>().OnButtonMenu();
         Host.Frame();
         Assert.Equal("Menu", Active);
-    }
-
-    private static void Reload(string scene)
-    {
-        UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
-        Host.Frame();
-        Host.Frame();
     }
 
     [Fact]
