@@ -98,6 +98,10 @@ public static class Scenes
     /// origin. The objective is the level's own.</summary>
     public static void Level()
     {
+        // The floor the jump's ground check finds under the rat.
+        var floor = new GameObject("Floor").AddComponent<BoxCollider>().transform;
+        floor.position = new Vector3(0, -1, 0);
+        floor.localScale = new Vector3(100, 1, 100);
         LevelUI();
         new GameObject("Model") { tag = "Model" }.AddComponent<Model>();
         ModelView(Objects("Game", "Pause", "Settings"), Objects("Music icon", "Sound icon"));
@@ -116,7 +120,8 @@ public static class Scenes
     /// and button, and the orbit camera as its child.</summary>
     public static Rat Rat()
     {
-        var rat = new GameObject("Rat");
+        // On its own layer, which the jump's ground ray leaves out.
+        var rat = new GameObject("Rat") { layer = 8 };
         rat.AddComponent<BoxCollider>();
         rat.AddComponent<Animator>();
         var model = new GameObject("Rat model");

@@ -21,10 +21,15 @@ public class ArrowUI : MonoBehaviour
         // a rotated arrow can drift past its range.
         transform.Translate(axis * speed * Time.deltaTime);
         float item = dir == Direction.Horizontal ? transform.position.x : transform.position.y;
-        // Reversing only after passing a bound lets it overshoot by one frame's step.
-        if (item > init_pos + range || item < init_pos - range)
+        // Reversing only after passing a bound lets it overshoot by one frame's step; the sign
+        // points back inside, so a shorter next step can't flip it outward again.
+        if (item > init_pos + range)
         {
-            speed = -speed;
+            speed = -Mathf.Abs(speed);
+        }
+        else if (item < init_pos - range)
+        {
+            speed = Mathf.Abs(speed);
         }
     }
 }

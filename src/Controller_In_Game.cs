@@ -19,8 +19,8 @@ public class Controller_In_Game : MonoBehaviour
     [Header("Music and Sound Slider")]
     [SerializeField] private Slider _musicSlider;
     [SerializeField] private Slider _soundSlider;
-    float _tempMusic;
-    float _tempSound;
+    float _tempMusic = 0.5f;
+    float _tempSound = 0.5f;
 
     [SerializeField] private Sprite _OffAudio;
     [SerializeField] private Sprite _OnAudio;
@@ -104,9 +104,9 @@ public class Controller_In_Game : MonoBehaviour
     // while paused
     public void OnButtonSettings()
     {
-        // Prefs that were never saved read as 0, so both sliders start muted until the first save.
-        _musicSlider.value = PlayerPrefs.GetFloat("Music_Value");
-        _soundSlider.value = PlayerPrefs.GetFloat("Sound_Value");
+        // Prefs that were never saved read as full volume, as the configuration service starts.
+        _musicSlider.value = PlayerPrefs.GetFloat("Music_Value", 1f);
+        _soundSlider.value = PlayerPrefs.GetFloat("Sound_Value", 1f);
 
         _view.PanelActiveOne(2);
         _settings = true;
@@ -128,7 +128,7 @@ public class Controller_In_Game : MonoBehaviour
     public void OnButtonMusic()
     {
         // Mute toggle: the current value is kept in _tempMusic and restored on the next press.
-        // Before any mute _tempMusic is 0, so unmuting restores silence.
+        // Before any mute _tempMusic is 0.5, as in the menu.
         if (_musicSlider.value >= 0.01f)
         {
             _view.ImageChange(0, _OnAudio);
@@ -146,8 +146,7 @@ public class Controller_In_Game : MonoBehaviour
     // while paused --> settings
     public void OnButtonSound()
     {
-        // Same toggle for sound; _tempSound starts at 0 here too, unlike in the menu, which seeds
-        // 0.5.
+        // Same toggle for sound; _tempSound starts at 0.5 too.
         if (_soundSlider.value >= 0.01f)
         {
             _view.ImageChange(1, _OnAudio);

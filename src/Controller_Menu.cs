@@ -101,8 +101,8 @@ public class Controller_Menu : MonoBehaviour
     // on settings panel
     public void OnButtonSettings()
     {
-        _musicSlider.value = PlayerPrefs.GetFloat("Music_Value");
-        _soundSlider.value = PlayerPrefs.GetFloat("Sound_Value");
+        _musicSlider.value = PlayerPrefs.GetFloat("Music_Value", 1f);
+        _soundSlider.value = PlayerPrefs.GetFloat("Sound_Value", 1f);
         _sensSlider.value = PlayerPrefs.GetFloat("Sens_Value", 1f);
 
         _view.PanelActiveOne(1);

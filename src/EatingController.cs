@@ -146,14 +146,15 @@ public class EatingController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Swaps points only inside blocks of max_points_int, so a point never leaves its block. With
-    /// max_points_int = 2, that is one random swap per pair, which may swap a point with itself.
+    /// Swaps points only inside blocks of points_int, the blocks SpawnItems places from, so a point
+    /// never leaves its block. With points_int = 4, that is two random swaps per block, which may
+    /// swap a point with itself.
     /// </summary>
     private void Reshuffle() {
-        for (int j = 0; j < spawn_points.Length / max_points_int; j++)
-            for (int i = 0; i < max_points_int / 2; i++) {
-                int pos1 = UnityEngine.Random.Range(max_points_int * j, max_points_int * (j+1));
-                int pos2 = UnityEngine.Random.Range(max_points_int * j, max_points_int * (j+1));
+        for (int j = 0; j < spawn_points.Length / points_int; j++)
+            for (int i = 0; i < points_int / 2; i++) {
+                int pos1 = UnityEngine.Random.Range(points_int * j, points_int * (j+1));
+                int pos2 = UnityEngine.Random.Range(points_int * j, points_int * (j+1));
                 Transform tmp = spawn_points[pos1];
                 spawn_points[pos1] = spawn_points[pos2];
                 spawn_points[pos2] = tmp;

@@ -40,12 +40,12 @@ public class HPPlayer : MonoBehaviour
     void Update()
     {
        
-        if (_FPC)
+        if (_FPC && (CnControls.CnInputManager.GetAxis("Horizontal") != 0 || CnControls.CnInputManager.GetAxis("Vertical") != 0))
         {
             ServiceManager.GetInstance().GetService<AudioService>().PlaySound(true, "Step", false, _stepSounds);
         }
 
-        if (_FPC)
+        if (_FPC && CnControls.CnInputManager.GetButton("Jump"))
         {
             ServiceManager.GetInstance().GetService<AudioService>().PlaySound(true, "Jump", false, _jumpSounds);
         }

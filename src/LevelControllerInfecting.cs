@@ -40,7 +40,7 @@ public class LevelControllerInfecting : MonoBehaviour
     private void Start() {
     	_infectProgressBar = infect_panel.transform.GetChild(0).GetComponent<RectTransform>();
     	_infectProgressBar.localScale = new Vector3(0, 1f, 1f);
-    	_textStatus.text = "Infected zones: 0 / " + _goalZones_points.Length;
+    	_textStatus.text = "Infected zones: 0 / " + (_goalZones_points.Length - 1);
     	_textTask.gameObject.SetActive(true);
 		_textTask.text = _task1;
 		// The target leaves out the starting zone, so with N points the goal is N - 1.
@@ -81,6 +81,7 @@ public class LevelControllerInfecting : MonoBehaviour
             }
 		    _textTask.text = _task2;
             OnExitZone();
+		    StopAllCoroutines();
 		    StartCoroutine(ShowTask());
         }
     }

@@ -9,11 +9,11 @@ public class Lights : MonoBehaviour {
     private float _timerThree;
 
     /// <summary>
-    /// With integer arguments Random.Range excludes the maximum, so Range(1, 2) always gives 1.
+    /// With float arguments Random.Range gives a duration anywhere from 1 to 2.
     /// </summary>
     private void Start () {
         _ligth = GetComponent<Light> ();
-        _endTime = Random.Range (1, 2);
+        _endTime = Random.Range (1f, 2f);
     }
 
     private void Update () {
@@ -23,11 +23,11 @@ public class Lights : MonoBehaviour {
         // past the limit, so red and yellow come after roughly that many more frames, not seconds.
         if (_timerOne >= _endTime) {
             _ligth.color = Color.green;
-            _endTime = Random.Range (1, 2);
+            _endTime = Random.Range (1f, 2f);
             _timerTwo += Time.deltaTime;
             if (_timerTwo >= _endTime) {
                 _ligth.color = Color.red;
-                _endTime = Random.Range (1, 2);
+                _endTime = Random.Range (1f, 2f);
                 _timerThree += Time.deltaTime;
                 if (_timerThree >= _endTime) {
                     _ligth.color = Color.yellow;

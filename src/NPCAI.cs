@@ -143,10 +143,11 @@ public class NPCAI : MonoBehaviour
     void UpdateNoiseResponse()
     {
         agent.SetDestination(noise_target);
-        // Arrival stays true for every frame at the noise, so a Search trigger and a new
-        // StayOnNoise coroutine can start on each of those frames.
-        if (Arrived())
+        // Arrival stays true for every frame at the noise; the lock lets only the first of those
+        // frames start the search and StayOnNoise.
+        if (Arrived() && !locked)
         {
+            locked = true;
             print("arrived noise");
             animator.SetTrigger("Search");
             StartCoroutine(StayOnNoise());
@@ -162,6 +163,7 @@ public class NPCAI : MonoBehaviour
     {
         yield return new WaitForSeconds(2f);
         agent.SetDestination(targets[ind_point].position);
+        locked = false;
         state = State.MovingAround;
     }
     void UpdateChasingRat()

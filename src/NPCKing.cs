@@ -118,8 +118,8 @@ public class NPCKing : MonoBehaviour
     {
         var dist = agent.remainingDistance;
         // Requires an exact remaining distance of 0 on a complete path, which is stricter than
-        // NPCAI's use of the stopping distance.
-        return (dist != Mathf.Infinity && agent.pathStatus == UnityEngine.AI.NavMeshPathStatus.PathComplete && agent.remainingDistance == 0);
+        // NPCAI's use of the stopping distance; a pending path still reads the old distance.
+        return (!agent.pathPending && dist != Mathf.Infinity && agent.pathStatus == UnityEngine.AI.NavMeshPathStatus.PathComplete && agent.remainingDistance == 0);
     }
 
     void SetLoc()

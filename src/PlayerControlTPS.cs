@@ -117,7 +117,7 @@ public class PlayerControlTPS : MonoBehaviour{
     {
         // Sets velocity directly, which drops any horizontal speed; the Vector2 is widened to z =
         // 0.
-        if (_currTime >= _maxTime)
+        if (_currTime >= _maxTime && GetJump())
         {
             _jump = true;
             _body.velocity = new Vector2(0f, _jumpForce);

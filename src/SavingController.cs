@@ -53,6 +53,7 @@ public class SavingController : MonoBehaviour {
         _textTask.text = _task2;
         _checksStatus[0].SetActive(true);
         saved = true;
+        StopAllCoroutines();
         StartCoroutine(ShowTask());
     }
 

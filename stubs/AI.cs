@@ -12,6 +12,8 @@ namespace UnityEngine.AI
         public float stoppingDistance { get; set; }
         public Vector3 destination { get; private set; }
         public NavMeshPathStatus pathStatus => NavMeshPathStatus.PathComplete;
+        /// <summary>A path is found at once here, so none is ever pending.</summary>
+        public bool pathPending => false;
 
         /// <summary>The straight distance left to the destination; 0 before any destination.</summary>
         public float remainingDistance => _hasPath ? Vector3.Distance(transform.position, destination) : 0;

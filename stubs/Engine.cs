@@ -256,6 +256,7 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(Coroutine routine) => Host.coroutines.Remove(routine);
+        public void StopAllCoroutines() => Host.coroutines.RemoveAll(c => c.owner == this);
     }
 
     public class YieldInstruction { }

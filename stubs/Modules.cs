@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's modules the game's scripts call (time, prefs, log, input,
 // camera, light, physics bodies and colliders, meshes, audio, animator): not the engine, plain
 // replacements with the members the build asks for. No physics solver: a body moves by its own
-// velocity, with no gravity or contacts; nothing is rendered or heard.
+// velocity, with no gravity or contacts, and a ray meets only unrotated boxes; nothing is
+// rendered or heard.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -161,11 +162,33 @@ namespace UnityEngine
 
     public static class Physics
     {
-        /// <summary>No physics solver: colliders have no shapes here, so a ray hits nothing.</summary>
+        /// <summary>No physics solver: a ray hits the active box colliders on the mask's layers, each
+        /// box the unit cube around its object scaled by its transform, unrotated.</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = default;
-            return false;
+            return Object.FindObjectsOfType<BoxCollider>().Any(box => box.enabled
+                && (layerMask & 1 << box.gameObject.layer) != 0 && Hits(ray, box.transform, maxDistance));
+        }
+
+        private static bool Hits(Ray ray, Transform box, float maxDistance)
+        {
+            Vector3 from = ray.origin - box.position, size = box.lossyScale;
+            float[] origin = { from.x, from.y, from.z }, step = { ray.direction.x, ray.direction.y, ray.direction.z },
+                half = { size.x / 2, size.y / 2, size.z / 2 };
+            float near = 0, far = maxDistance;
+            for (int axis = 0; axis < 3; axis++)
+            {
+                if (step[axis] == 0)
+                {
+                    if (Math.Abs(origin[axis]) > half[axis]) return false;
+                    continue;
+                }
+                float t1 = (-half[axis] - origin[axis]) / step[axis], t2 = (half[axis] - origin[axis]) / step[axis];
+                near = Math.Max(near, Math.Min(t1, t2));
+                far = Math.Min(far, Math.Max(t1, t2));
+            }
+            return near <= far;
         }
     }
 

@@ -105,11 +105,19 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void Unmuting_music_never_muted_restores_half_volume()
+    public void Settings_open_at_full_volume_and_unmuting_music_never_muted_restores_half_volume()
     {
         Controller_Menu menu = StartGame();
         menu.OnButtonSettings();
+        Assert.Equal(1f, Slider("Music").value);
+        Slider("Music").value = 0;
         menu.OnButtonMusic();
+        Assert.Equal(0.5f, Slider("Music").value);
+        Level();
+        var game = Find<Controller_In_Game>();
+        game.OnButtonSettings();
+        Slider("Music").value = 0;
+        game.OnButtonMusic();
         Assert.Equal(0.5f, Slider("Music").value);
     }
 }

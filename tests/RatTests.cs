@@ -7,7 +7,7 @@ using static PickableItem.ItemType;
 public class RatTests : GameTest
 {
     [Fact]
-    public void The_stick_moves_the_rat_unless_disabled_and_a_jump_waits_out_its_cooldown()
+    public void The_stick_moves_the_rat_unless_disabled_and_a_jump_waits_out_its_cooldown_and_needs_ground()
     {
         Level();
         Rat rat = Find<Rat>();
@@ -34,6 +34,10 @@ public class RatTests : GameTest
         Host.Run(0.6f);
         control.Jump();
         Assert.Equal(10f, body.velocity.y);
+        Host.Run(2.1f);
+        body.velocity = Vector3.zero;
+        control.Jump();
+        Assert.Equal(0f, body.velocity.y);
     }
 
     [Fact]
@@ -96,8 +100,8 @@ public class RatTests : GameTest
         });
         PickableItem[] food = UnityEngine.Object.FindObjectsOfType<PickableItem>();
         Assert.All(new[] { Bread, Cheese, Meat, Carrot }, t => Assert.Equal(2, food.Count(f => f.type == t)));
-        Assert.Equal(new[] { 0, 1, 4, 5, 8, 9, 12, 13 }.Select(i => points[i].position.x).OrderBy(x => x),
-            food.Select(f => f.transform.position.x).OrderBy(x => x));
+        int[] at = food.Select(f => System.Array.FindIndex(points, p => p.position == f.transform.position)).ToArray();
+        Assert.Equal(new[] { 2, 2, 2, 2 }, at.GroupBy(i => i / 4).OrderBy(g => g.Key).Select(g => g.Count()));
         Assert.Equal("0 / 1", statuses[0].text);
 
         Rat rat = Find<Rat>();

@@ -78,7 +78,13 @@ public class SceneryTests : GameTest
         });
         WLSystem system = Find<WLSystem>();
         Assert.Equal("HP: 100/100", Field<Text>(hp, "_hpText").text);
-        Assert.Equal(new[] { "Step 0", "Jump 0" }, AudioService.GetInstance().GetComponents<AudioSource>().Skip(1).Select(s => s.clip.name));
+        string[] Sounds() => AudioService.GetInstance().GetComponents<AudioSource>().Skip(1).Select(s => s.clip.name).ToArray();
+        Assert.Empty(Sounds());
+        Host.SetAxis("Vertical", 1);
+        Host.Frame();
+        Host.SetButton("Jump", true);
+        Host.Frame();
+        Assert.Equal(new[] { "Step 0", "Jump 0" }, Sounds());
         hp.HP = 40;
         Host.Frame();
         Assert.Equal(("HP: 40/100", 0.4f, false), (Field<Text>(hp, "_hpText").text, Field<Image>(hp, "_hpBar").fillAmount, system.Gameover));
@@ -109,27 +115,31 @@ public class SceneryTests : GameTest
         });
         Transform rotator = Find<ItemRotator>().transform, scaler = Find<ItemScaler>().transform, arrow = Find<ArrowUI>().transform;
         Light lamp = Find<Lights>().GetComponent<Light>();
-        Host.Run(0.48f);
+        var colors = new List<Color> { lamp.color };
+        void Run(float seconds)
+        {
+            for (float t = 0; t < seconds - 1e-4f; t += 0.02f)
+            {
+                Host.Frame();
+                if (!colors.Last().Equals(lamp.color)) colors.Add(lamp.color);
+            }
+        }
+        Run(0.48f);
         Assert.Equal(60f, rotator.eulerAngles.x, 0);
         Assert.Equal(2f, scaler.localScale.x, 1);
         Assert.Equal(Vector3.up, Find<ImageLoadRotator>().transform.rotation * Vector3.up);
-        Host.Run(0.6f);
-        Assert.Equal(Color.green, lamp.color);
-        Host.Run(0.5f);
+        Run(1.1f);
         Assert.True(scaler.localScale.x < 2.5f);
-        Host.Run(1f);
-        Assert.Equal(Color.red, lamp.color);
-        Host.Run(1f);
-        Assert.Equal(Color.yellow, lamp.color);
 
         float farthest = 0;
         for (int i = 0; i < 600; i++)
         {
-            Host.Frame();
+            Run(0.02f);
             farthest = Mathf.Max(farthest, arrow.position.x);
         }
         Assert.InRange(farthest, 100f, 100.3f);
         Assert.True(arrow.position.x < 100f);
+        Assert.Equal(new[] { Color.white, Color.green, Color.red, Color.yellow }, colors.Distinct().Take(4));
     }
 
     [Fact]

@@ -145,11 +145,11 @@ public class ScreenTests : GameTest
         game.OnButtonSettings();
         Host.Frame();
         Assert.True(view.Panels[2].activeSelf);
-        Assert.Equal((0.7f, 0f), (Music.volume, Slider("Sound").value));
-        Assert.Equal("OffAudio OnAudio", Icons());
+        Assert.Equal((0.7f, 1f), (Music.volume, Slider("Sound").value));
+        Assert.Equal("OffAudio OffAudio", Icons());
         game.OnButtonMusic();
         Host.Frame();
-        Assert.Equal((0f, "OnAudio OnAudio"), (Music.volume, Icons()));
+        Assert.Equal((0f, "OnAudio OffAudio"), (Music.volume, Icons()));
         game.OnButtonMusic();
         game.OnButtonSound();
         Assert.Equal((0.7f, 0f), (Slider("Music").value, Slider("Sound").value));
