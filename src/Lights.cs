@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class Lights : MonoBehaviour {
-    private Light _ligth;
+    private Light _light;
 
     private float _endTime;
     private float _timerOne;
@@ -12,7 +12,7 @@ public class Lights : MonoBehaviour {
     /// With float arguments Random.Range gives a duration anywhere from 1 to 2.
     /// </summary>
     private void Start () {
-        _ligth = GetComponent<Light> ();
+        _light = GetComponent<Light> ();
         _endTime = Random.Range (1f, 2f);
     }
 
@@ -22,15 +22,15 @@ public class Lights : MonoBehaviour {
         // The second and third timers grow by only one frame's delta each time the first timer is
         // past the limit, so red and yellow come after roughly that many more frames, not seconds.
         if (_timerOne >= _endTime) {
-            _ligth.color = Color.green;
+            _light.color = Color.green;
             _endTime = Random.Range (1f, 2f);
             _timerTwo += Time.deltaTime;
             if (_timerTwo >= _endTime) {
-                _ligth.color = Color.red;
+                _light.color = Color.red;
                 _endTime = Random.Range (1f, 2f);
                 _timerThree += Time.deltaTime;
                 if (_timerThree >= _endTime) {
-                    _ligth.color = Color.yellow;
+                    _light.color = Color.yellow;
                     _timerOne = 0;
                     _timerTwo = 0;
                     _timerThree = 0;

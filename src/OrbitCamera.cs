@@ -32,7 +32,6 @@ public class OrbitCamera : MonoBehaviour
 
     void LateUpdate()
     {
-        Vector3 tmp2 = transform.position;
         if (target.accel.is_acceled) {
             transform.localPosition = Vector3.MoveTowards(transform.localPosition, _accel_offset, speed * Time.deltaTime);
             // Only the x (pitch) part of the stepped Euler angles is kept, and it is stepped in
@@ -43,8 +42,8 @@ public class OrbitCamera : MonoBehaviour
         // Eating is checked after accelerating, so when both are true the eating pose overrides,
         // and moves faster: 8x speed while accelerating, 4x otherwise.
         if (target.is_eating) {
-            float ttt = target.accel.is_acceled ? 8f * speed : 4f * speed;
-            transform.localPosition = Vector3.MoveTowards(transform.localPosition, _eat_offset, ttt * Time.deltaTime);
+            float eat_speed = target.accel.is_acceled ? 8f * speed : 4f * speed;
+            transform.localPosition = Vector3.MoveTowards(transform.localPosition, _eat_offset, eat_speed * Time.deltaTime);
             // A yaw of -180 turns the camera to face the rat from the front.
             float angle = Vector3.MoveTowards(transform.localRotation.eulerAngles, Quaternion.Euler(_eat_angle, -180f, 0f).eulerAngles, 8f * speed * Time.deltaTime).x;
             transform.localRotation = Quaternion.Euler(angle, -180f, 0f);

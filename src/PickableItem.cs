@@ -14,7 +14,7 @@ public class PickableItem : MonoBehaviour
     public ItemType type;
 
     private Generator _generator;
-    private Rat _relativeMovement;
+    private Rat _rat;
 
     [SerializeField]
     private EatingController _controller;
@@ -22,7 +22,7 @@ public class PickableItem : MonoBehaviour
     private void Start()
     {
         _generator = FindObjectOfType<Generator>();
-        _relativeMovement = FindObjectOfType<Rat>();
+        _rat = FindObjectOfType<Rat>();
         if (_controller == null) {
             _controller = FindObjectOfType<EatingController>();
         }

@@ -23,14 +23,14 @@ public class PlayerControlTPS : MonoBehaviour{
     private float _rotationX;
     private float _currTime;
     private float _maxTime = 2f;
-    private Animator _animation;
+    private Animator _animator;
     private bool _run;
     private bool _jump;
     private bool _time = true;
 
     private void Start() {
         _end = false;
-        _animation = GetComponent<Animator>();
+        _animator = GetComponent<Animator>();
         _body = GetComponent<Rigidbody>();
         _body.freezeRotation = true;
         this.gameObject.tag = "Player";
@@ -43,8 +43,8 @@ public class PlayerControlTPS : MonoBehaviour{
 
     private void FixedUpdate()
     {
-        _animation.SetBool("Run", _run);
-        _animation.SetBool("Jump", _jump);
+        _animator.SetBool("Run", _run);
+        _animator.SetBool("Jump", _jump);
         
         // After a jump, _time stays false, so _currTime keeps counting from zero; the next jump is
         // allowed once it reaches _maxTime (2 s).
@@ -128,7 +128,7 @@ public class PlayerControlTPS : MonoBehaviour{
 
     public void UP()
     {
-        if (_animation.enabled == false)
+        if (_animator.enabled == false)
             return;
     }
     public bool End
