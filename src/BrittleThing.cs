@@ -24,8 +24,7 @@ public class BrittleThing : MonoBehaviour
 
 	private void OnCollisionEnter(Collision other)
 	{
-		// Equals relativeVelocity.magnitude.
-		float speed = Mathf.Sqrt(other.relativeVelocity.x * other.relativeVelocity.x + other.relativeVelocity.y * other.relativeVelocity.y + other.relativeVelocity.z * other.relativeVelocity.z);
+		float speed = other.relativeVelocity.magnitude;
 		if(!_destroyed & speed > _breakingSpeed)
 		{
 			Destroy();

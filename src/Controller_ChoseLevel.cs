@@ -999,7 +999,7 @@ public class Controller_ChoseLevel : MonoBehaviour
                     GameObject.FindWithTag("Background").GetComponent<Image>().sprite = _bg_img_barracks1;
                     _currArea = 2;
 
-                    // The half-second-free delay of 0.3 seconds lets the activated button appear
+                    // The delay of 0.3 seconds lets the activated button appear
                     // before it spins; "y" of 2 in iTween.RotateBy means two full turns about the
                     // y axis.
                     iTween.RotateBy(_BarracksButton, iTween.Hash("y", 2f, "delay", .3f));

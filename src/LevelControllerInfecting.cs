@@ -64,10 +64,9 @@ public class LevelControllerInfecting : MonoBehaviour
     }
 
     public void DisplayInfectingProgress(float value) {
-    	RectTransform scale = _infectProgressBar;
     	// Adds only the difference on x, so the bar ends at exactly value on x while y and z stay
     	// the same.
-    	scale.localScale += Vector3.right * (value - _infectProgressBar.localScale.x);
+    	_infectProgressBar.localScale += Vector3.right * (value - _infectProgressBar.localScale.x);
     }
 
     public void InfectionIsCatched() {

@@ -31,7 +31,7 @@ public class LevelUI : MonoBehaviour {
     private float _timeFinish = 1.5f;
 
     /// <summary>
-    /// Assumes the first gameplay level sits at build index level_offset - 1, so that index gives
+    /// Assumes the first gameplay level sits at build index level_offset, so that index gives
     /// level 1.
     /// </summary>
     private int level_offset = 5;
@@ -76,7 +76,6 @@ public class LevelUI : MonoBehaviour {
         is_gameover = true;
         FindObjectOfType<Rat>().is_disabled = true;
         AudioService.GetInstance().PlaySoundtrackSpec(1);
-        int tmp = PlayerPrefs.GetInt("Points", 0);
         Adsetus.ShowAd();
         Debug.Log("ads");
         StartCoroutine(TimeOut());
@@ -86,7 +85,7 @@ public class LevelUI : MonoBehaviour {
 	// A point is given only the first time a level beyond the saved progress is cleared, so
 	// replaying a level earns nothing.
 	if (cur_lvl > lvl_progress) {
-            PlayerPrefs.SetInt("Points", tmp + 1);
+            PlayerPrefs.SetInt("Points", PlayerPrefs.GetInt("Points", 0) + 1);
             PlayerPrefs.SetInt("LevelProgress", cur_lvl);
         }
     }

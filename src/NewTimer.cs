@@ -31,7 +31,7 @@ public class NewTimer : MonoBehaviour
         // is cut to whole seconds.
         if (mode == Mode.Timed && ready) {
             targetTime -= Time.deltaTime;
-            _timer.text = $"Time left: " + (int)targetTime;
+            _timer.text = "Time left: " + (int)targetTime;
             // The Gameover check keeps the lose from firing after the game is over; SetLose also
             // ignores repeat calls.
             if (targetTime <= 0 && !_WLSystem.Gameover) {

@@ -56,20 +56,16 @@ public class PlayerControlTPS : MonoBehaviour{
         else
         {
             // Starts at the cooldown value so the first jump is available at once.
-            _currTime = 2;
+            _currTime = _maxTime;
         }
 
     }
 
     //Для прыжка (пробел)
     private bool GetJump(){
-        bool Check = false;
-        RaycastHit HitInfo;
+        RaycastHit hitInfo;
         Ray ray = new Ray(transform.position, Vector3.down);
-        if (Physics.Raycast(ray, out HitInfo, _jumpDistance, _layerMask)){
-            Check = true;
-        }
-        return Check;
+        return Physics.Raycast(ray, out hitInfo, _jumpDistance, _layerMask);
     }
 	
 	private void Update () {

@@ -7,7 +7,6 @@ public class TestAgent : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        System.Random bigbang = new System.Random();
     }
 
     // Update is called once per frame

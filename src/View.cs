@@ -82,8 +82,7 @@ public class View : MonoBehaviour
     /// </summary>
     public void ImageChange(int index, Sprite image)
     {
-        Image _img = _images[index].GetComponent<Image>();
-        _img.sprite = image;
+        _images[index].GetComponent<Image>().sprite = image;
     }
 
     public bool TextActive(int index, bool active)
@@ -105,14 +104,12 @@ public class View : MonoBehaviour
     /// </summary>
     public void TextChange(int index, string text)
     {
-        Text _txt = _texts[index].GetComponent<Text>();
-        _txt.text = text;
+        _texts[index].GetComponent<Text>().text = text;
     }
 
     public void TextClear(int index)
     {
-        Text _txt = _texts[index].GetComponent<Text>();
-        _txt.text = string.Empty;
+        _texts[index].GetComponent<Text>().text = string.Empty;
     }
 
 }
